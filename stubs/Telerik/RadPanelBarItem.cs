@@ -92,6 +92,7 @@ namespace Telerik.Windows.Controls
 
         private static void IsExpandedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
+            // The args name the preview event that let the change through, so Handled can be set.
             RadPanelBarItem item = (RadPanelBarItem)d;
             if (!(bool)e.NewValue)
             {
