@@ -97,6 +97,7 @@ namespace UIControls
             if (newCommand != null)
             {
                 newCommand.CanExecuteChanged += this.canExecuteChanged;
+                this.SyncCommandState();
                 // A RoutedUICommand replaces any Header set earlier with its Text.
                 if (newCommand is RoutedUICommand)
                     this.Header = ((RoutedUICommand)newCommand).Text;
