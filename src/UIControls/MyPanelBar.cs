@@ -49,8 +49,8 @@ namespace UIControls
                 object newItem = e.NewItems[0];
                 if (newItem is MyPanelBarItem)
                 {
-                    ((MyPanelBarItem)newItem).PreviewCollapsed += new EventHandler<RadRoutedEventArgs>(funeralPanelBar_PreviewCollapsed);
-                    ((MyPanelBarItem)newItem).PreviewExpanded += new EventHandler<RadRoutedEventArgs>(funeralPanelBar_PreviewExpanded);
+                    ((MyPanelBarItem)newItem).PreviewCollapsed += new EventHandler<RadRoutedEventArgs>(Item_PreviewCollapsed);
+                    ((MyPanelBarItem)newItem).PreviewExpanded += new EventHandler<RadRoutedEventArgs>(Item_PreviewExpanded);
                     if (((MyPanelBarItem)newItem).Items.Count > 0)
                     {
                         if (((MyPanelBarItem)newItem).Items[0] != null)
@@ -63,7 +63,7 @@ namespace UIControls
             }
         }
 
-        void funeralPanelBar_PreviewExpanded(object sender, RadRoutedEventArgs e)
+        void Item_PreviewExpanded(object sender, RadRoutedEventArgs e)
         {
             if (e.Source != null)
             {
@@ -77,7 +77,7 @@ namespace UIControls
                 }
             }
         }
-        void funeralPanelBar_PreviewCollapsed(object sender, RadRoutedEventArgs e)
+        void Item_PreviewCollapsed(object sender, RadRoutedEventArgs e)
         {
             if (e.Source != null)
             {
