@@ -79,20 +79,20 @@ namespace UIControls
                 // section gets 500 - 5 * 9 = 455, and the holder gets 455 - 22 = 433.
                 itemHeight = CollapsedHeaderHeight - CollapsedHeight;
 
-                double Height = ((MyPanelBar)Parent).ActualHeight - ((MyPanelBar)Parent).Items.Count * itemHeight;
-                // Before layout ActualHeight is 0, which makes Height negative, so nothing is
+                double height = ((MyPanelBar)Parent).ActualHeight - ((MyPanelBar)Parent).Items.Count * itemHeight;
+                // Before layout ActualHeight is 0, which makes height negative, so nothing is
                 // resized.
-                if (Items.Count > 0 && Height > 0)
+                if (Items.Count > 0 && height > 0)
                 {
                     if (Items[0] != null)
                     {
-                        base.Height = Height;
+                        base.Height = height;
                         if (Items[0] is FrameworkElement)
                         {
                             // A fixed height is set only when the room exceeds the content's
                             // current height. Otherwise the holder sizes to its content.
-                            if (Height - CollapsedItemHeight > ((FrameworkElement)Items[0]).ActualHeight && Height - CollapsedItemHeight > 0)
-                                contentHolder.Height = Height - CollapsedItemHeight;
+                            if (height - CollapsedItemHeight > ((FrameworkElement)Items[0]).ActualHeight && height - CollapsedItemHeight > 0)
+                                contentHolder.Height = height - CollapsedItemHeight;
                             else
                                 contentHolder.Height = double.NaN;
                         }
