@@ -22,7 +22,7 @@ namespace UIControls
         private double itemHeight;
         #endregion
 
-        #region Propeties
+        #region Properties
         public double CollapsedHeaderHeight
         {
             get { return collapsedHeaderHeight; }
