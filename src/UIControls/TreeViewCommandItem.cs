@@ -16,7 +16,7 @@ namespace UIControls
             "Command",
             typeof(ICommand),
             typeof(TreeViewCommandItem),
-            new PropertyMetadata((ICommand)null, new PropertyChangedCallback(TreeViewCommandItem.CommandChanged))
+            new PropertyMetadata(null, new PropertyChangedCallback(TreeViewCommandItem.CommandChanged))
         );
 
         public static readonly DependencyProperty CommandParameterProperty = DependencyProperty.Register
@@ -67,11 +67,7 @@ namespace UIControls
 
         public IInputElement CommandTarget
         {
-            get
-            {
-                IInputElement CommandTarget = (IInputElement)GetValue(CommandTargetProperty);
-                return CommandTarget;
-            }
+            get { return (IInputElement)GetValue(CommandTargetProperty); }
             set { SetValue(CommandTargetProperty, value); }
         }
 
